@@ -3,6 +3,12 @@ using UnityEngine;
 
 [System.Serializable]
 public partial class OnscreenBlood : MonoBehaviour {
+  public Texture2D fadeOutTexture;
+  public float fadeSpeed, alpha, repeatAfterTime, fadeAfterTime;
+  public int drawDepth, fadeDir;
+  public Transform healthBarWidth;
+  public bool isShowMeAgainNagain, isDestroyMe, isSetActiveFalse, isFadeIn, isFadeOut;
+
     public OnscreenBlood()
   {
     fadeSpeed = 0.3f;

@@ -3,6 +3,9 @@ using UnityEngine;
 
 [System.Serializable]
 public partial class SmoothFollow : MonoBehaviour {
+  public Transform target;
+  public float distance, height, heightDamping, rotationDamping;
+
     public SmoothFollow()
   {
     distance = 10.0f;
