@@ -97,6 +97,7 @@ public class GameController : MonoBehaviour {
     }
     public void NextButton()
     {
+        Application.LoadLevel(Application.loadedLevel + 1);
     }//end NextButton()
 
   
