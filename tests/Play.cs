@@ -58,8 +58,8 @@ public abstract class Play : System.IDisposable
     /// <summary>Whether a transform looks along the level direction to a point, within about 3 degrees.</summary>
     protected static bool Faces(Transform t, Vector3 point)
     {
-        Vector3 to = point - t.position;
-        to.y = 0;
-        return (t.forward - to.normalized).magnitude < 0.05f;
+        Vector3 to = point - t.position, forward = t.forward;
+        to.y = forward.y = 0;
+        return (forward.normalized - to.normalized).magnitude < 0.05f;
     }
 }
