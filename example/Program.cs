@@ -183,8 +183,11 @@ public static class Program
     {
         if (Application.loadedLevel != shownLevel)
             Console.WriteLine((shownLevel = Application.loadedLevel) == 0 ? "menu loaded" : "level " + shownLevel + " loaded");
-        string[] panels = { "sceneSelectioUI", "loading", "NotSupported", "WinPanel", "LosePanel" };
+        string[] panels = { "menuUI", "sceneSelectioUI", "loading", "NotSupported", "WinPanel", "LosePanel" };
         var seen = panels.Where(name => GameObject.Find(name)).ToList();
+        GameObject levels = GameObject.Find("sceneSelectioUI");
+        if (levels)
+            seen.Add("pictures " + string.Join(" ", Enumerable.Range(1, 3).Select(i => levels.transform.GetChild(i).GetComponent<Renderer>().material.mainTexture.name)));
         GameObject[] enemies = GameObject.FindGameObjectsWithTag("EnemyRoot");
         if (GameObject.Find("canvass"))
             seen.Add($"enemies {enemies.Length} ({enemies.Count(e => e.GetComponent<Animation>().IsPlaying("run"))} running), time left {GameController.timeleft:0}"

@@ -113,7 +113,10 @@ public class EnemyTests : Play
         Host.Run(2);
         Assert.True(Playing(patrol.gameObject, "run"));
         Host.Run(10);
-        Assert.True(Vector3.Distance(patrol.transform.position, Vector3.zero) <= attack.fireDistance);
+        Vector3 firingFrom = patrol.transform.position;
+        Host.Run(1);
+        Assert.Equal(firingFrom, patrol.transform.position);
+        Assert.True(Vector3.Distance(firingFrom, Vector3.zero) <= attack.fireDistance);
         Assert.True(Playing(patrol.gameObject, "fire"));
         Assert.True(Faces(patrol.transform, Vector3.zero));
     }
