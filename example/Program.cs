@@ -76,11 +76,11 @@ public static class Scenes
         round.allGuns[1].AddComponent<Gun>();
         round.UIgameobject = Make("UIgameobject", 0, 0, 0);
         GameObject win = Make("WinPanel", 0, 0, 0, round.UIgameobject), lose = Make("LosePanel", 0, 0, 0, round.UIgameobject);
-        Box("Replay", -2, 1, 5, win);
-        Box("Next", 0, 1, 5, win);
-        Box("Home", 2, 1, 5, win);
-        Box("Replay", -2, 1, 5, lose);
-        Box("Home", 2, 1, 5, lose);
+        Box("Replay", -2, 3, 5, win);
+        Box("Next", 0, 3, 5, win);
+        Box("Home", 2, 3, 5, win);
+        Box("Replay", -2, 3, 5, lose);
+        Box("Home", 2, 3, 5, lose);
 
         ImpFunctions imp = Make("ImpFunctions", 0, 0, 0).AddComponent<ImpFunctions>();
         imp.zoomSlider = Make("ZoomSlider", 0, 0, 0, round.canvass).AddComponent<Slider>();
@@ -120,7 +120,7 @@ public static class Scenes
 
 public static class Program
 {
-    static int shownLevel = -1;
+    static Camera shownCamera;
 
     public static void Main()
     {
@@ -181,8 +181,9 @@ public static class Program
     /// <summary>What a player would notice: a level loaded, a panel shown, the HUD.</summary>
     static void Report()
     {
-        if (Application.loadedLevel != shownLevel)
-            Console.WriteLine((shownLevel = Application.loadedLevel) == 0 ? "menu loaded" : "level " + shownLevel + " loaded");
+        if (Camera.main != shownCamera)
+            Console.WriteLine(Application.loadedLevel == 0 ? "menu loaded" : "level " + Application.loadedLevel + " loaded");
+        shownCamera = Camera.main;
         string[] panels = { "menuUI", "sceneSelectioUI", "loading", "NotSupported", "WinPanel", "LosePanel" };
         var seen = panels.Where(name => GameObject.Find(name)).ToList();
         GameObject levels = GameObject.Find("sceneSelectioUI");
