@@ -73,7 +73,7 @@ namespace UnityEngine
         {
             hitInfo = new RaycastHit();
             Vector3 d = direction.normalized;
-            foreach (Collider c in Host.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).ToList())
+            foreach (Collider c in Host.Active<Collider>())
             {
                 float near = 0, far = maxDistance;
                 for (int i = 0; i < 3; i++)

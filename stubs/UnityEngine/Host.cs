@@ -77,9 +77,8 @@ namespace UnityEngine
             }
             StartAll();
             Each("Update");
-            foreach (GameObject g in objects.ToList())
-                foreach (NavMeshAgent agent in g.components.OfType<NavMeshAgent>().ToList())
-                    if (agent.enabled && g.activeInHierarchy) agent.Move();
+            foreach (NavMeshAgent agent in Active<NavMeshAgent>())
+                if (agent.enabled) agent.Move();
             Each("LateUpdate");
             GUI.shown.Clear();
             GUI.color = Color.white;
@@ -99,6 +98,10 @@ namespace UnityEngine
                 Load(level);
             }
         }
+
+        /// <summary>The components of a kind on the active objects of the scene.</summary>
+        internal static List<T> Active<T>() =>
+            objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToList();
 
         static List<MonoBehaviour> Scripts() =>
             objects.ToList().SelectMany(g => g.components.OfType<MonoBehaviour>().ToList()).ToList();
@@ -154,7 +157,7 @@ namespace UnityEngine
 
         static void Collide()
         {
-            List<Collider> all = objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).ToList();
+            List<Collider> all = Active<Collider>();
             HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < all.Count; i++)
                 for (int j = i + 1; j < all.Count; j++)

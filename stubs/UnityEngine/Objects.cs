@@ -36,7 +36,7 @@ namespace UnityEngine
         }
 
         public static Object FindObjectOfType(Type type) =>
-            Host.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).FirstOrDefault(type.IsInstanceOfType);
+            Host.Active<Component>().FirstOrDefault(type.IsInstanceOfType);
 
         internal Object Clone() => (Object)MemberwiseClone();
     }
