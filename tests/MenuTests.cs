@@ -12,9 +12,11 @@ public class MenuTests : Play
         Host.Load(0);
         Look("StartBtn", 2);
         Assert.Contains(GUI.shown, s => s.text == "Time To Load : 1");
-        Host.Run(1.1f);
+        for (int frame = 0; frame < 60 && !Find("sceneSelectioUI"); frame++) Host.Step();
         Assert.True(Find("sceneSelectioUI") && !Find("menuUI"));
         Assert.Equal(new[] { "2", "3-unlocked", "4-unlocked" }, new[] { Picture(1), Picture(2), Picture(3) });
+        Look("1", 1);
+        Assert.Equal(0, Application.loadedLevel);
         Look("2", 3.1f);
         Assert.Equal(2, Application.loadedLevel);
     }
@@ -24,7 +26,7 @@ public class MenuTests : Play
     {
         Host.Load(0);
         Look("MoreBtn", 3.1f);
-        Assert.True(Logged("OpenURL ") > 0);
+        Assert.Equal(1, Logged("OpenURL "));
         Look("ShareBtn", 3.1f);
         Assert.True(Logged("Share") > 0);
         Assert.False(Find("NotSupported"));
@@ -70,6 +72,8 @@ public class MenuTests : Play
         GameController.isMissionComplete = true;
         Host.Step();
         Look("Next", 4);
+        Assert.Equal(1, Application.loadedLevel);
+        Look("Home", 1);
         Assert.Equal(1, Application.loadedLevel);
         PlayerPrefs.SetInt("Level", 3);
         Look("Next", 4);

@@ -69,6 +69,7 @@ public class RaycastCamera : MonoBehaviour
 												menuUI.SetActive (false);
 												sceneSelectioUI.SetActive (true);
 										}
+										time = 0;
 								}
 						} else {
 								if (hit.collider.name.Equals ("1")) {
@@ -103,6 +104,7 @@ public class RaycastCamera : MonoBehaviour
 												loading.SetActive (true);
 												Application.LoadLevel (4);
 										}
+										time = 0;
 								}
 						}
 						

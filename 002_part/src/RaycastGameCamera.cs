@@ -43,6 +43,7 @@ public class RaycastGameCamera : MonoBehaviour {
 								if (hit.collider.name.Contains ("Home")) {
 										Application.LoadLevel (0);
 								}
+								time = 0;
 						}
 						
 				} else {
