@@ -50,6 +50,9 @@ public class WeaponTests : Play
         ai.patrolspeed = 10;
         ai.patrolPointLeastDelay = 1;
         ai.patrolPointMostDelay = 2;
+        GameObject parked = Make("Parked", 5);
+        parked.AddComponent<NavMeshAgent>();
+        parked.AddComponent<VehiclesAi>().isStaticEnemy = true;
         bool[] reached = new bool[2];
         int framesStill = 0;
         for (int frame = 0; frame < 1000; frame++)
@@ -62,6 +65,7 @@ public class WeaponTests : Play
         }
         Assert.Equal(new[] { true, true }, reached);
         Assert.True(framesStill >= 100);
+        Assert.Equal(new Vector3(5, 0, 0), parked.transform.position);
     }
 
     [Fact]

@@ -43,6 +43,8 @@ public class VehiclesAi : MonoBehaviour
 			transform.eulerAngles = new Vector3 (0, transform.eulerAngles.y, 0);
 		}
 		
+		if (currentDest == null)
+			return;
 		if (Vector3.Distance (transform.position, currentDest.position) <= patrolPointDist && getInDestSelection) {
 			Invoke ("SelectFirstDest", Random.Range (patrolPointLeastDelay, patrolPointMostDelay));
 			getInDestSelection = false;
