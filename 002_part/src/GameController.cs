@@ -126,6 +126,7 @@ public class GameController : MonoBehaviour {
                     // Child 0 must be the win panel and child 1 the lose panel.
                     UIgameobject.transform.GetChild(0).gameObject.SetActive(false);
                     UIgameobject.transform.GetChild(1).gameObject.SetActive(true);
+                    firstTimeOnly = true;
                 }
             }
             else if (isMissionComplete)
@@ -137,6 +138,7 @@ public class GameController : MonoBehaviour {
                     canvass.SetActive(false);
                     UIgameobject.transform.GetChild(0).gameObject.SetActive(true);
                     UIgameobject.transform.GetChild(1).gameObject.SetActive(false);
+                    firstTimeOnly = true;
                 }
             }
         }
