@@ -13,8 +13,7 @@ namespace UnityEngine
         public float fieldOfView = 60;
 
         public static Camera main =>
-            Host.objects.Where(g => g.activeInHierarchy && g.tag == "MainCamera")
-                .Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c && c.enabled);
+            GameObject.FindGameObjectsWithTag("MainCamera").Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c && c.enabled);
 
         /// <summary>The point at depth z in front of the camera under a screen point.</summary>
         public Vector3 ScreenToWorldPoint(Vector3 p)
