@@ -21,7 +21,7 @@ public class ImpFunctions : MonoBehaviour {
         HoMovers = GameObject.FindGameObjectsWithTag("HoMover");
         gunActive = GameObject.Find("M24_Gun");
         gunScript = gunActive.GetComponent<Gun>();
-        gunHanddle = (GunHanddle)GameObject.Find("Player").GetComponent<GunHanddle>();
+        gunHanddle = GameObject.Find("Player").GetComponent<GunHanddle>();
         justAlock = false;
 	}
     private bool justAlock = false;
