@@ -36,7 +36,7 @@ public class EnemypetrolAI : MonoBehaviour {
     // Use this for initialization
     void Start () {
         playerDead = false;
-        myHealth = (int)3;
+        myHealth = 3;
        if (!isStaticEnemy && !isLinearPathPatrol) 
         Invoke("SelectFirstDest", 0f);
         navAgent = transform.gameObject.GetComponent<NavMeshAgent>();
@@ -100,7 +100,7 @@ public class EnemypetrolAI : MonoBehaviour {
                     getInDestSelection = false;
                     // StaticAnimations must be non-empty. The exclusive upper bound keeps the
                     // index in range.
-                    int idleAnim = (int)Random.Range(0, (int)StaticAnimations.Length);
+                    int idleAnim = Random.Range(0, StaticAnimations.Length);
                     GetComponent<NavMeshAgent>().Stop(true);
                     GetComponent<Animation>().CrossFade(StaticAnimations[idleAnim].name, 0.2f, PlayMode.StopAll);
 
