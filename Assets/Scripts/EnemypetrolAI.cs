@@ -213,4 +213,4 @@ public class EnemypetrolAI : MonoBehaviour {
      
     }//end SequentialPatrol
   
-}//end PetrolAI
+}//end EnemypetrolAI
