@@ -57,7 +57,5 @@ public class EnemyAISwitcher : MonoBehaviour {
         {
              Invoke("AlternateAIswitch", Random.Range(AIswitchMinTime, AIswitchMaxTime));
             OnlyOneTimeSwitchAI = !OnlyOneTimeSwitchAI;
-            
-            return;
         }//end AlternateAIswitch
 }

@@ -88,16 +88,14 @@ public partial class OnscreenBlood : MonoBehaviour {
   
   public virtual void HealthDecreaser()
   {
-    float temp  = 0;
     if (!(healthBarWidth.localScale.x <= 0.1f))
     {
       
       // Each tick removes 0.166 of width. From 1.0 it takes six ticks to reach 0.004, after which
       // the 0.1 check stops it.
-      temp = healthBarWidth.localScale.x - 0.166f;
-      Vector3 tempVec =  healthBarWidth.localScale;
-      tempVec.x = temp;
-      healthBarWidth.localScale = tempVec;
+      Vector3 scale = healthBarWidth.localScale;
+      scale.x = healthBarWidth.localScale.x - 0.166f;
+      healthBarWidth.localScale = scale;
       
     }
   }

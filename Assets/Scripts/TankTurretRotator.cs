@@ -30,7 +30,7 @@ public class TankTurretRotator : MonoBehaviour {
 	{
 		if(!oneRocketFire)
 		{
-			GameObject rocket = Instantiate(rocketPrefab,rocketInsPoint.position,rocketInsPoint.rotation)as GameObject;
+			Instantiate(rocketPrefab,rocketInsPoint.position,rocketInsPoint.rotation);
 			oneRocketFire=true;
 		}
 	}

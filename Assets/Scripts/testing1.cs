@@ -6,11 +6,9 @@ public class testing1 : MonoBehaviour
 		// Use this for initialization
 		void Start ()
 		{
-				Transform[] tempchildren = deadBody.GetComponentsInChildren<Transform> ();
-				
-				foreach (Transform tem in tempchildren) {
-						if (tem.gameObject.name == "commanche_propeller") {
-								print ("name" + tem.gameObject.name);
+				foreach (Transform child in deadBody.GetComponentsInChildren<Transform> ()) {
+						if (child.gameObject.name == "commanche_propeller") {
+								print ("name" + child.gameObject.name);
 						}
 				}
 		}
