@@ -2,12 +2,12 @@ using UnityEngine;
 
 public class RandomDeathAnims : MonoBehaviour {
 	public AnimationClip[] deathAnims;
-	int RandomStaticAnim;
+	int randomDeathAnim;
 	// Use this for initialization
 	void Start () {
 
-		RandomStaticAnim = Random.Range (0, deathAnims.Length);
-		animation.Play (deathAnims [RandomStaticAnim].name, PlayMode.StopAll);
+		randomDeathAnim = Random.Range (0, deathAnims.Length);
+		animation.Play (deathAnims [randomDeathAnim].name, PlayMode.StopAll);
 	}
 	
 	// Update is called once per frame

@@ -24,14 +24,14 @@ public class RaycastCamera : MonoBehaviour
 				}
 				for(int i=1;i<4;i++)
 				{
-						Material tempMarterial = sceneSelectioUI.transform.GetChild(i).GetComponent<Renderer>().material;
+						Material levelMaterial = sceneSelectioUI.transform.GetChild(i).GetComponent<Renderer>().material;
 						if(PlayerPrefs.GetInt("Level")>=i)
 						{
-								tempMarterial.mainTexture = Resources.Load("levelsmenua/9.Levels/"+(i+1)) as Texture;
+								levelMaterial.mainTexture = Resources.Load("levelsmenua/9.Levels/"+(i+1)) as Texture;
 						}
 						else
 						{
-								tempMarterial.mainTexture = Resources.Load("levelsmenua/9.Levels/Locked/"+(i+1)+"-unlocked") as Texture;
+								levelMaterial.mainTexture = Resources.Load("levelsmenua/9.Levels/Locked/"+(i+1)+"-unlocked") as Texture;
 						}
 				}
 
